@@ -239,7 +239,12 @@ namespace Ticket226810_CustomFilterRow
 
         private void TextBoxKeyDown(object s, KeyEventArgs args)
         {
-            if (args.Key >= Key.D0 && args.Key <= Key.D9) 
+            if ((args.Key >= Key.D0 && args.Key <= Key.D9) || (args.Key >= Key.NumPad0 && args.Key <= Key.NumPad9))
+                return;
+
+            // Keys that correct the input or leave the box, minus and the decimal point pass too.
+            if (args.Key == Key.Back || args.Key == Key.Delete || args.Key == Key.Left || args.Key == Key.Right || args.Key == Key.Up || args.Key == Key.Down || args.Key == Key.Home || args.Key == Key.End || args.Key == Key.Tab
+                || args.Key == Key.OemMinus || args.Key == Key.Subtract || args.Key == Key.OemPeriod || args.Key == Key.Decimal)
                 return;
 
             args.Handled = true;
