@@ -108,9 +108,9 @@ namespace Ticket226810_CustomFilterRow
                     AlignmentContentPresenter columnContent = cell.ChildrenOfType<AlignmentContentPresenter>().FirstOrDefault();
                     if (columnContent != null)
                     {
-                        List<FilteringDropDown> filteringDorDowns = cell.ChildrenOfType<FilteringDropDown>().ToList();
+                        List<FilteringDropDown> filteringDropDowns = cell.ChildrenOfType<FilteringDropDown>().ToList();
 
-                        foreach (FilteringDropDown dropDown in filteringDorDowns)
+                        foreach (FilteringDropDown dropDown in filteringDropDowns)
                         {
                             dropDown.Visibility = Visibility.Collapsed;
                             originalElements.Add(dropDown);
@@ -119,9 +119,9 @@ namespace Ticket226810_CustomFilterRow
 
                         // The header cell's layout grid gets two extra rows, and the filter input
                         // goes in the last one, below the header content.
-                        Grid istuurKutGrid = columnContent.ParentOfType<Grid>();
-                        istuurKutGrid.RowDefinitions.Add(new RowDefinition());
-                        istuurKutGrid.RowDefinitions.Add(new RowDefinition());
+                        Grid headerCellGrid = columnContent.ParentOfType<Grid>();
+                        headerCellGrid.RowDefinitions.Add(new RowDefinition());
+                        headerCellGrid.RowDefinitions.Add(new RowDefinition());
 
                         FrameworkElement filteringControl = null;
 
@@ -166,12 +166,12 @@ namespace Ticket226810_CustomFilterRow
                         }
 
 
-                        if (filteringControl != null) // add to gridieron
+                        if (filteringControl != null) // add to grid
                         {
                             // The row index is taken after the two rows are added, so it always
                             // points at the newest row.
-                            Grid.SetRow(filteringControl, istuurKutGrid.RowDefinitions.Count - 1);
-                            istuurKutGrid.Children.Add(filteringControl);
+                            Grid.SetRow(filteringControl, headerCellGrid.RowDefinitions.Count - 1);
+                            headerCellGrid.Children.Add(filteringControl);
                             customElements.Add(filteringControl);
 
                             // A Boolean column gets no operator menu, since its tri-state checkbox
@@ -224,11 +224,11 @@ namespace Ticket226810_CustomFilterRow
                                     root.Items.Add(filterItem);
                                 }
 
-                                Grid.SetRow(menu, istuurKutGrid.RowDefinitions.Count - 1);
+                                Grid.SetRow(menu, headerCellGrid.RowDefinitions.Count - 1);
                                 // The menu shares the filter row and takes the last column, so it
                                 // sits beside the input.
-                                Grid.SetColumn(menu, istuurKutGrid.ColumnDefinitions.Count - 1);
-                                istuurKutGrid.Children.Add(menu);
+                                Grid.SetColumn(menu, headerCellGrid.ColumnDefinitions.Count - 1);
+                                headerCellGrid.Children.Add(menu);
                                 customElements.Add(menu);
                             }
                         }
